@@ -156,11 +156,17 @@ public class GrindstoneScript : MonoBehaviour {
 
 	
 	/// <summary>
-	/// This returns cooking outputs plus unused bottles and raw meat. Ore and ingots are not moved
-	/// here.
+	/// This returns cooking outputs plus unused bottles and raw meat. Ingots go back too; ore is
+	/// not moved here.
 	/// </summary>
 	public void TakeAll()
 	{
+		playerScript.inventory.ironIngot += inventory.ironIngot;	
+		inventory.ironIngot = 0;		
+		playerScript.inventory.silverIngot += inventory.silverIngot;	
+		inventory.silverIngot = 0;			
+		playerScript.inventory.goldIngot += inventory.goldIngot;	
+		inventory.goldIngot = 0;		
 		playerScript.inventory.charcoal += inventory.charcoal;		
 		inventory.charcoal = 0;
 		playerScript.inventory.cleanWater += inventory.cleanWater;		

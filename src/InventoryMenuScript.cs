@@ -172,7 +172,7 @@ public class InventoryMenuScript : MonoBehaviour
 			this.setInventoryCount("GoldOre", this.inventory.inventory.goldOre);
 			this.setInventoryCount("IronIngot", this.inventory.inventory.ironIngot);
 			this.setInventoryCount("SilverIngot", this.inventory.inventory.silverIngot);
-			this.setInventoryCount("GoldIngot", this.inventory.inventory.goldOre);
+			this.setInventoryCount("GoldIngot", this.inventory.inventory.goldIngot);
 
 			this.setInventoryCount("Hide", this.inventory.inventory.hide);
 			this.setInventoryCount("Cotton", this.inventory.inventory.cotton);

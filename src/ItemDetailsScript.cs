@@ -193,11 +193,11 @@ public class ItemDetailsScript : MonoBehaviour {
 				buttonText = "Use";
 			}
 
-			// The recipe text here is shown to the player; the amounts actually spent are set in
-			// UseItemButton's WaterPouch branch and are checked separately.
+			// The recipe text lists what UseItemButton's WaterPouch branch charges.
 			setView (itemType, inventory.inventory.waterpouch.ToString (), "A water pouch.\n\nFill this full of water and stay hydrated!", buttonText, image, itemType, "Inventory", 
-				inventory.inventory.cloth + "/4 x Cloth\n" +
-				inventory.inventory.thread + "/10 x Thread");
+				inventory.inventory.cloth + "/2 x Cloth\n" +
+				inventory.inventory.thread + "/5 x Thread\n" +
+				inventory.inventory.hide + "/2 x Hide");
 			
 		} else if (itemType == "Campfire") {
 			if (inventory.inventory.campfire < 1) {
@@ -229,9 +229,9 @@ public class ItemDetailsScript : MonoBehaviour {
 				buttonText = "Use";
 			}
 
-			// Shown as "have/need" lines, for example 3 rocks held gives "3/6 x Rocks".
+			// Shown as "have/need" lines, for example 3 rocks held gives "3/5 x Rocks".
 			setView (itemType, inventory.inventory.brickwall.ToString (), "A brick wall.\n\nThis must be placed on a brick foundation.", buttonText, image, itemType, "Inventory", 
-				inventory.inventory.rocks + "/6 x Rocks\n" +
+				inventory.inventory.rocks + "/5 x Rocks\n" +
 				inventory.inventory.clay + "/2 x Clay");
 
 		} else if (itemType == "BrickFoundation") {
@@ -242,7 +242,7 @@ public class ItemDetailsScript : MonoBehaviour {
 			}
 
 			setView (itemType, inventory.inventory.brickfoundation.ToString (), "A brick foundation.\n\nPlace this to build brick structures.", buttonText, image, itemType, "Inventory", 
-				inventory.inventory.rocks + "/6 x Rocks\n" +
+				inventory.inventory.rocks + "/5 x Rocks\n" +
 				inventory.inventory.clay + "/2 x Clay");
 
 		} else if (itemType == "BrickDoorFrame") {
@@ -253,7 +253,7 @@ public class ItemDetailsScript : MonoBehaviour {
             }
 
             setView(itemType, inventory.inventory.brickdoorframe.ToString(), "A brick door frame.\n\nPlace this on a brick foundation to build brick structures.", buttonText, image, itemType, "Inventory",
-                inventory.inventory.rocks + "/6 x Rocks\n" +
+                inventory.inventory.rocks + "/5 x Rocks\n" +
                 inventory.inventory.clay + "/2 x Clay");
 
 		} else if (itemType == "WoodFoundation") {
@@ -295,7 +295,7 @@ public class ItemDetailsScript : MonoBehaviour {
                 buttonText = "Use";
             }
             setView(itemType, inventory.inventory.brickroof.ToString(), "A brick roof.\n\nPlace this on a brick foundation to build brick structures.", buttonText, image, itemType, "Inventory",
-                inventory.inventory.rocks + "/6 x Rocks\n" +
+                inventory.inventory.rocks + "/5 x Rocks\n" +
                 inventory.inventory.clay + "/2 x Clay");
         } else if (itemType == "Grindstone") {
 			if (inventory.inventory.grindstone < 1) {
@@ -503,12 +503,11 @@ public class ItemDetailsScript : MonoBehaviour {
 		DisableButton ();
 
 
-		// Use and Equip both call useItem; the shown count only drops when it returns true.
+		// Use and Equip both call useItem; the shown count only drops for Use when it returns true.
 		if (itemDetailsButtonText.text == "Use") {
 
 			if (inventory.useItem (itemType)) {
-				// Parses the visible count text. For equipped items setView leaves this text
-				// empty, so int.Parse here depends on the text still holding a number.
+				// Parses the visible count text, which setView fills for Use.
 				int count = int.Parse (itemDetailsCount.text) - 1;
 				itemDetailsCount.text = count.ToString ();
 			}
@@ -518,10 +517,8 @@ public class ItemDetailsScript : MonoBehaviour {
 
 		} else if (itemDetailsButtonText.text == "Equip") {
 
-			if (inventory.useItem (itemType)) {
-				int count = int.Parse (itemDetailsCount.text) - 1;
-				itemDetailsCount.text = count.ToString ();
-			}
+			// Equipping spends nothing, and setView leaves the count empty for Equip.
+			inventory.useItem (itemType);
 
 			Invoke ("EnableButton", 2f);
 
@@ -676,9 +673,7 @@ public class ItemDetailsScript : MonoBehaviour {
 
 			if (itemType == "WaterPouch") {
 
-				// The checks below are 2 cloth, 5 thread and 2 hide, which differ from the 4 cloth
-				// and 10 thread listed in show; the player can read one cost and be charged
-				// another.
+				// The checks below are 2 cloth, 5 thread and 2 hide, as listed in show.
 				if (inventory.inventory.waterpouch > 0) {
 					ns.setNotification ("You already own a water puch!", "Open your inventory to use it.", "ItemDetails");
 					notification.SetActive (true);
@@ -1067,8 +1062,7 @@ public class ItemDetailsScript : MonoBehaviour {
 
 			if (itemType == "BrickFoundation") {
 
-				// The check here is 5 rocks while show lists "/6 x Rocks"; crafting succeeds with
-				// 5.
+				// The check here is 5 rocks, as show lists.
 				if (inventory.inventory.rocks >= 5) {
 
 					if (inventory.inventory.clay >= 2) {

@@ -258,7 +258,9 @@ public class PlayerScript : MonoBehaviour {
 	{
 		Ray ray;
 		RaycastHit hit;
-
+		// Anything within 10 units straight above the player counts as a roof.
+		ray = new Ray(Player.transform.position, Vector3.up);
+		isPlayerIndoors = Physics.Raycast(ray, out hit, 10f);
 	}
 	
 	// Update is called once per frame

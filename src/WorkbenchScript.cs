@@ -88,16 +88,16 @@ public class WorkbenchScript : MonoBehaviour {
 			inventory.silverOre--;
 			inventory.silverIngot++;
 			burned = true;
-			Invoke("grind", burnLength);
+			Invoke("build", burnLength);
 		}
 		else if (inventory.goldOre > 1)
 		{
-			soundBank.PlaySoundWithTag ("Grind", false);
+			soundBank.PlaySoundWithTag ("Build", false);
 			inventory.goldOre--;
 			inventory.goldOre--;
 			inventory.goldIngot++;
 			burned = true;
-			Invoke("grind", burnLength);
+			Invoke("build", burnLength);
 		}
 	}
 	
@@ -128,8 +128,8 @@ public class WorkbenchScript : MonoBehaviour {
 			playerScript.inventory.logs--;
 			inventory.logs++;
 			fire.SetActive(true);
-			if (!IsInvoking("grind"))
-				Invoke("grind", burnLength);			
+			if (!IsInvoking("build"))
+				Invoke("build", burnLength);			
 			
 		}
 		
@@ -168,11 +168,17 @@ public class WorkbenchScript : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// This returns cooking outputs and unused bottles and raw meat. Ingots and ore stay on the
-	/// bench.
+	/// This returns cooking outputs and unused bottles and raw meat. Ingots go back too; ore stays
+	/// on the bench.
 	/// </summary>
 	public void TakeAll()
 	{
+		playerScript.inventory.ironIngot += inventory.ironIngot;	
+		inventory.ironIngot = 0;		
+		playerScript.inventory.silverIngot += inventory.silverIngot;	
+		inventory.silverIngot = 0;			
+		playerScript.inventory.goldIngot += inventory.goldIngot;	
+		inventory.goldIngot = 0;		
 		playerScript.inventory.charcoal += inventory.charcoal;		
 		inventory.charcoal = 0;
 		playerScript.inventory.cleanWater += inventory.cleanWater;		

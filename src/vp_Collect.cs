@@ -214,7 +214,7 @@ public class vp_Collect : vp_Interactable
 		{
 			inventory.inventory.pickaxe++;
 			playerEvent.HUDText.Send("You found a PickAxe!");	
-			inventory.setWeapon(6);
+			inventory.setWeapon(3);
 			soundBank.PlaySoundWithTag("Pickup",false);
 		}
 		else if(myself.tag=="Gun")

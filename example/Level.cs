@@ -208,7 +208,7 @@ public static class Level {
 		At(Make("Terrain", null, "Terrain"), 0, -0.5f, 0).AddComponent<BoxCollider>().size = new Vector3(200, 1, 200);
 		string[] resources = { "Log", "Stone", "Bottle", "Sulphur", "IronOre", "GoldOre", "SilverOre", "Apple", "Banana", "Mushroom", "Fish", "Crab", "Rope", "Berries", "Cotton" };
 		for (int t = 0; t < resources.Length; t++) {
-			for (int j = 0; j < 3; j++) {
+			for (int j = 0; j < 5; j++) {
 				Collect(resources[t], 6 + 2 * j, 0.5f, -4 - 2 * t);
 			}
 		}

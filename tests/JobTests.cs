@@ -178,7 +178,7 @@ public class JobTests : PlayTest {
 		Run("interact Log", "frames 1");
 		Assert.Equal(1, Held.logs);
 		Assert.Equal("You collected a Log", Events.HUDMessage);
-		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Log").Length);
+		Assert.Equal(4, GameObject.FindGameObjectsWithTag("Log").Length);
 		Run("interact Cotton", "interact Stone", "interact IronOre", "interact PickAxe");
 		Assert.Equal(3, Held.cotton);
 		Assert.Equal(1, Held.rocks);

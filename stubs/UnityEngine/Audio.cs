@@ -9,8 +9,6 @@ namespace UnityEngine {
 		public AudioClip clip;
 		public float pitch = 1f;
 		public bool loop;
-		// How many one-shot sounds were started.
-		public int oneShots;
 		float vol = 1f;
 		bool playing;
 		float startedAt;
@@ -39,8 +37,8 @@ namespace UnityEngine {
 			playing = false;
 		}
 
+		// A one-shot sound does not change the play state.
 		public void PlayOneShot (AudioClip clip) {
-			oneShots++;
 		}
 	}
 }

@@ -43,7 +43,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log (object message) { Host.Log("" + message); }
-		public static void LogWarning (object message) { Host.Log("Warning: " + message); }
 		public static void LogError (object message) { Host.Log("Error: " + message); }
 		public static void DrawLine (Vector3 start, Vector3 end, Color color) { }
 	}

@@ -96,7 +96,6 @@ namespace UnityEngine {
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
 		public Component GetComponentInParent (Type t) { return m_GameObject.GetComponentInParent(t); }
 		public T GetComponentInParent<T> () { return m_GameObject.GetComponentInParent<T>(); }
-		public void SendMessage (string methodName, object value = null) { m_GameObject.SendMessage(methodName, value); }
 
 		// Engine work done once a frame after Update (the navigation agent walks here).
 		internal virtual void EngineUpdate () {
@@ -344,12 +343,6 @@ namespace UnityEngine {
 
 		public Transform root {
 			get { Transform t = this; while ((object)t.m_Parent != null) t = t.m_Parent; return t; }
-		}
-
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild (int index) {
-			return children[index];
 		}
 
 		// A direct child by name, inactive ones too.

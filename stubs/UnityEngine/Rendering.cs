@@ -26,11 +26,6 @@ namespace UnityEngine {
 		public void SetColor (string propertyName, Color color) {
 			colors[propertyName] = color;
 		}
-
-		public Color GetColor (string propertyName) {
-			Color c;
-			return colors.TryGetValue(propertyName, out c) ? c : default(Color);
-		}
 	}
 
 	public class Renderer : Component {
@@ -57,10 +52,6 @@ namespace UnityEngine {
 
 	public class LineRenderer : Renderer {
 		Vector3[] positions = new Vector3[2];
-
-		public int positionCount {
-			get { return positions.Length; }
-		}
 
 		public void SetVertexCount (int count) {
 			Array.Resize(ref positions, count);

@@ -70,12 +70,13 @@ public static class Level {
 		}
 		ps.statusTextGO = Make("Status", player.transform);
 		ps.statusTextGO.AddComponent<TextMesh>();
-		// Foundations snap to nothing, so away from a snap point they need the terrain.
-		inv.buildableWoodFoundation = Placer("WoodFoundation", player.transform, woodFoundation, "FoundationSnap");
-		inv.buildableWoodWall = Placer("WoodWall", player.transform, woodWall, "WallSnap");
-		inv.buildableWoodRoof = Placer("WoodRoof", player.transform, woodRoof, "Roof");
-		inv.buildableWoodDoorFrame = Placer("WoodDoorFrame", player.transform, woodDoorFrame, "WallSnap");
-		Transform buildables = Make("Buildables", null, "Buildables").transform;
+		// Every placer sits in the player's "Buildables" holder, which cancelBuild empties. Foundations
+		// snap to nothing, so away from a snap point they need the terrain.
+		Transform buildables = Make("Buildables", player.transform, "Buildables").transform;
+		inv.buildableWoodFoundation = Placer("WoodFoundation", buildables, woodFoundation, "FoundationSnap");
+		inv.buildableWoodWall = Placer("WoodWall", buildables, woodWall, "WallSnap");
+		inv.buildableWoodRoof = Placer("WoodRoof", buildables, woodRoof, "Roof");
+		inv.buildableWoodDoorFrame = Placer("WoodDoorFrame", buildables, woodDoorFrame, "WallSnap");
 		inv.buildableCampfire = Placer("PlaceCampfire", buildables, campfire);
 		inv.buildableMattress = Placer("PlaceMattress", buildables, mattress);
 		inv.buildableTent = Placer("PlaceTent", buildables, tent);
@@ -216,7 +217,6 @@ public static class Level {
 		Collect("Book1", -6, 0.5f, -6);
 		Collect("Gun", -6, 0.5f, -8);
 		Collect("PickAxe", -6, 0.5f, -10);
-		Collect("Tent", -10, 1, -4);
 		Collect("Forest1Cave1", -30, 1, -30).loadingScreen = screen;
 		// Walked into rather than used.
 		vp_Collect berries = Collect("Berries", -20, 1, 40);
@@ -298,10 +298,15 @@ public static class Level {
 		return go.AddComponent<Slider>();
 	}
 
-	// An inventory row: named by its item type, with a count and a picture.
+	// The rows InventoryMenuScript.Update gives no count.
+	static readonly string[] uncounted = { "Banana", "Fish", "Crab", "Gun", "Axe", "PickAxe", "Torch", "Grindstone", "Rope", "CookingPot", "WaterPouch" };
+
+	// An inventory row: named by its item type, with a picture and, where the menu fills one, a count.
 	static void Row (string item, Transform parent) {
 		Transform row = Make(item, parent).transform;
-		Label("Count", row, "0");
+		if (System.Array.IndexOf(uncounted, item) < 0) {
+			Label("Count", row, "0");
+		}
 		Picture("ItemImage", row);
 	}
 

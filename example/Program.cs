@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -10,7 +11,7 @@ using UnityEngine.UI;
 // player's keys, clicks and edits, running at least one frame for each.
 public static class Program {
 	const string Usage = "commands: key K | press B | gui LABEL | click OBJECT METHOD [ARG] | interact TAG | move X Y Z"
-		+ " | set OBJECT COMPONENT FIELD VALUE | wait SECONDS | frames N | show [OBJECT]";
+		+ " | set OBJECT COMPONENT FIELD VALUE | get OBJECT COMPONENT MEMBER | wait SECONDS | frames N | show [OBJECT]";
 
 	public static void Main () {
 		Start(Environment.GetEnvironmentVariable("SAVE_DIR") ?? Directory.GetCurrentDirectory());
@@ -73,7 +74,7 @@ public static class Program {
 			player.transform.position = new Vector3(F(a[1]), F(a[2]), F(a[3]));
 			break;
 		case "set":
-			Component c = Find(a[1]).GetComponents<Component>().First(x => x.GetType().Name == a[2]);
+			Component c = Part(a[1], a[2]);
 			FieldInfo f = c.GetType().GetField(a[3]);
 			PropertyInfo p = c.GetType().GetProperty(a[3]);
 			Type type = f != null ? f.FieldType : p.PropertyType;
@@ -84,6 +85,16 @@ public static class Program {
 				p.SetValue(c, value);
 			}
 			break;
+		case "get":
+			Host.Step();
+			Component from = Part(a[1], a[2]);
+			FieldInfo field = from.GetType().GetField(a[3]);
+			PropertyInfo property = from.GetType().GetProperty(a[3]);
+			if (field == null && property == null) {
+				throw new ArgumentException(a[2] + " has no member " + a[3]);
+			}
+			Console.WriteLine(string.Join(" ", a.Skip(1)) + ": " + Value(field != null ? field.GetValue(from) : property.GetValue(from)));
+			return;
 		case "wait":
 			Host.Run(Math.Max(F(a[1]), Time.deltaTime));
 			return;
@@ -112,6 +123,24 @@ public static class Program {
 			throw new ArgumentException("no object named " + name);
 		}
 		return go;
+	}
+
+	// A component of the named object by its type's name, the Transform included.
+	static Component Part (string name, string type) {
+		Component c = Find(name).GetComponents<Component>().FirstOrDefault(x => x.GetType().Name == type);
+		if (c == null) {
+			throw new ArgumentException(name + " has no " + type);
+		}
+		return c;
+	}
+
+	// A value as read: a list or an array as its count and items.
+	static string Value (object value) {
+		IList list = value as IList;
+		if (list != null) {
+			return list.Count + ": " + string.Join(", ", list.Cast<object>().Select(Value));
+		}
+		return value == null ? "null" : Convert.ToString(value, CultureInfo.InvariantCulture);
 	}
 
 	// What the screen shows: level, HUD message, open panels, texts (under root or all) and OnGUI labels.

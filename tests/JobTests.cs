@@ -264,9 +264,11 @@ public class JobTests : PlayTest {
 		Run("key o");
 		PlaceStation("Campfire", "Campfire");
 		Run("interact Campfire", "click Cooking AddLog", "click Cooking AddLog", "wait 40");
+		Run("move -8 1 -4");
+		PlaceStation("Tent", "Tent");
 		Stats.hunger = 123f;
 		Events.Health.Set(0.5f);
-		Run("move -8 1 -4", "interact Tent");
+		Run("interact Tent");
 		Assert.True(File.Exists(Path.Combine(saveDir, "save.xml")));
 		Assert.Equal("Game Saved!", TextOf("Notification", "notificationTitle"));
 		Host.LoadLevel("Forest");
@@ -274,6 +276,7 @@ public class JobTests : PlayTest {
 		Assert.InRange(Stats.hunger, 123f, 124f);
 		Assert.Equal(0.5f, Events.Health.Get(), 2);
 		Assert.Equal(-8f, Player.transform.position.x, 1);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Tent"));
 		Assert.Equal(8, Held.logs);
 		GameObject campfire = GameObject.FindGameObjectsWithTag("Campfire").Single();
 		Assert.Equal(1, campfire.GetComponent<CampfireScript>().getInventory().logs);
@@ -298,6 +301,8 @@ public class JobTests : PlayTest {
 		Run("frames 5", "click Purchase goBack");
 		Assert.Equal("Forest", Application.loadedLevelName);
 		Assert.False(Shown("MainMenu"));
+		Run("key o");
+		PlaceStation("Tent", "Tent");
 		Run("interact Tent");
 		Assert.True(Shown("Notification"));
 		Run("click Notification goBack");

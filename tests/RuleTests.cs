@@ -258,6 +258,7 @@ public class RuleTests : PlayTest {
 	public void SaveOfAnotherIdIsIgnored (int otherId, bool loaded) {
 		int id = Global.saveId;
 		try {
+			Place("Tent", "tent");
 			Give("logs:7");
 			Run("set Player PlayerScript thirst 500", "interact Tent");
 			Global.saveId = id + otherId;
@@ -292,6 +293,15 @@ public class RuleTests : PlayTest {
 		Assert.Equal(1, Count(field));
 	}
 
+	// A new preview hides the one before, so only the last one chosen is placed and spent.
+	[Fact]
+	public void OnlyTheLastPreviewIsPlaced () {
+		Give("woodfoundation:1 woodwall:1");
+		Run("key p", "key [", "frames 1", "press Interact", "wait 1.1");
+		Assert.Equal(new[] { 1, 0 }, new[] { Held.woodfoundation, Held.woodwall });
+		Assert.Equal(new[] { 0, 1 }, new[] { Placed("WoodFoundation"), Placed("WoodWall") });
+	}
+
 	// In a cave a placeable is refused with its notice and the weapon held before comes back.
 	[Fact]
 	public void NoBuildingInACave () {
@@ -323,7 +333,7 @@ public class RuleTests : PlayTest {
 	// Back on a notice, the purchase screen or the details returns to the screen it names (none: the game).
 	[Theory]
 	[InlineData("cotton:5", "key i;click Inventory openPage Materials;click Inventory showDetails Thread;click ItemDetails UseItemButton;click Notification goBack", "ItemDetails")]
-	[InlineData("", "interact Tent;click Notification goBack", "")]
+	[InlineData("tent:1", "key i;click Inventory openPage Structures;click Inventory Use Tent;frames 1;press Interact;interact Tent;click Notification goBack", "")]
 	[InlineData("campfire:1", "key i;click Inventory openPage Structures;click Inventory Use Campfire;frames 1;press Interact;interact Campfire;click Cooking CookItem Fish;click Notification goBack", "Cooking")]
 	[InlineData("", "key i;click Inventory openPage Clothing;click Inventory showDetails WaterPouch;click ItemDetails UseItemButton;click Purchase goBack", "ItemDetails")]
 	[InlineData("", "interact Forest1Cave1;click Purchase goBack", "")]

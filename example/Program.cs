@@ -35,8 +35,11 @@ public static class Program {
 		Host.levelLoader = Level.Build;
 		Host.SetPersistentDataPath(saveDir);
 		Host.LoadLevel("TitleScreen");
-		// The title screen moves on to the forest, which starts in the frame after.
-		Host.Frames(2);
+		// The title screen moves on to the forest after its timer; the forest starts in the frame after.
+		while (Application.loadedLevelName == "TitleScreen") {
+			Host.Step();
+		}
+		Host.Step();
 	}
 
 	// One command, as typed.

@@ -100,7 +100,7 @@ public class CampfireMenuScript : MonoBehaviour {
 			CampfireScript campfireScript = (CampfireScript)campfire.GetComponent (typeof(CampfireScript));
 			campfireScript.life += 30;
 		}
-		if (itemType == "Fish")
+		if (itemType == "Fish" && inventory.inventory.fish > 0)
 		{
 			inventory.inventory.fish --;
 			inventory.inventory.cookedFish ++;				

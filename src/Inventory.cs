@@ -3,7 +3,7 @@
 public class Inventory {
 
 	// Food and drink
-	public int apples, bananas, berries, mushrooms, fish, cookedFish, crabs, rawMeat, cookedMeat;
+	public int apples, bananas, carrots, berries, mushrooms, fish, cookedFish, crabs, rawMeat, cookedMeat;
 	public int emptybottles, bottles, cleanWater;
 	// Materials
 	public int logs, rocks, clay, charcoal, sulphur, cotton, thread, cloth, hide, rope;

@@ -289,7 +289,7 @@ public class InventoryMenuScript : MonoBehaviour
 			fs.life += 30;
 		}
 
-		if(itemType == "Fish")
+		if(itemType == "Fish" && this.inventory.inventory.fish > 0)
 		{
 			this.inventory.inventory.fish--;
 			this.inventory.inventory.cookedFish++;

@@ -71,7 +71,7 @@ public class InventoryScript : MonoBehaviour
 
 		else if (itemType == "Carrot")
 		{
-			this.inventory.apples -= 1;
+			this.inventory.carrots -= 1;
 		}
 
 		else if(itemType == "Bottle")
@@ -260,10 +260,10 @@ public class InventoryScript : MonoBehaviour
 			return true;
 		}
 		
-		if(itemType == "Carrot")
+		if(itemType == "Carrot" && this.inventory.carrots > 0)
 		{
 			// This controls your hunger.
-			this.inventory.apples -= 1;
+			this.inventory.carrots -= 1;
 
 			if(this.playerScript.hunger - 300f < 0f) this.playerScript.hunger = 0f;
 			else this.playerScript.hunger -= 300f;
@@ -310,7 +310,7 @@ public class InventoryScript : MonoBehaviour
 			
 			// Get the health of the player
 			float hp = this.PlayerEvents.GetComponent<vp_FPPlayerEventHandler>().Health.Get();
-			this.PlayerEvents.Health.Set(((hp * 100) + 50) > 100 ? 100 : hp + 0.5f);
+			this.PlayerEvents.Health.Set(((hp * 100) + 50) > 100 ? 1 : hp + 0.5f);
 			return true;
 		}
 

@@ -27,6 +27,12 @@ public class LoadingScript : MonoBehaviour
 		if(Application.loadedLevelName.Contains("Cave1")) 				Cave1();
 	}
 
+	// The title screen counts its time a frame at a time.
+	private void Update()
+	{
+		if(Application.loadedLevelName.Contains("TitleScreen")) 		this.TitleScreen();
+	}
+
 	// This loading screen manages world spawn or save load - creating or loading objects as necessary
 
 	public void Cave1()
@@ -230,7 +236,7 @@ public class LoadingScript : MonoBehaviour
 	public void TitleScreen()
 	{
 		// Done loading, go away now:
-		while(this.timer <= this.timerMax)
+		if(this.timer <= this.timerMax)
 		{
 			this.timer += Time.deltaTime;
 		}

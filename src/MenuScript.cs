@@ -50,15 +50,15 @@ public class MenuScript : MonoBehaviour {
 				
 				GUI.Box(new Rect(20,20,Screen.width - 40,Screen.height - 40),"Game Paused");
 				
-					if (GUI.Button(new Rect(30,Screen.height - 120,Screen.width - 80,80),"Resume Game")) {
+					if (GUI.Button(new Rect(30,Screen.height - 390,Screen.width - 80,80),"Resume Game")) {
 						showGUI = false;
 					}
 				
-					if (GUI.Button(new Rect(30,Screen.height - 120,Screen.width - 80,80),"Open Inventory")) {
+					if (GUI.Button(new Rect(30,Screen.height - 300,Screen.width - 80,80),"Open Inventory")) {
 						showGUI = false;
 					}
 				
-					if (GUI.Button(new Rect(30,Screen.height - 120,Screen.width - 80,80),"Open Crafting")) {
+					if (GUI.Button(new Rect(30,Screen.height - 210,Screen.width - 80,80),"Open Crafting")) {
 						showGUI = false;
 					}
 				

@@ -29,7 +29,7 @@ public class NPCController : MonoBehaviour {
 			rb.AddForce (1,1,1);
 		    AudioSource audio = GetComponent<AudioSource>();
 		    audio.Play();
-			Killed();
+			Invoke("Killed", audio.clip.length);
 		}
 	}
 }

@@ -24,6 +24,8 @@ public class NavigationScript : MonoBehaviour {
  
     float originalspeed;
 
+    float originalacceleration;
+
     bool isRun=false;
  
     public float newDestinationFrequency = 0f;
@@ -49,6 +51,8 @@ public class NavigationScript : MonoBehaviour {
         rigidBody.isKinematic = true;
  
         originalspeed = agent.speed;
+
+        originalacceleration = agent.acceleration;
 
         // newDestinationFrequency must be set before Start runs. EnemySpawner sets it right after
         // Instantiate, which is before Start.
@@ -103,6 +107,8 @@ public class NavigationScript : MonoBehaviour {
             agent.SetDestination(navigationPoints[rIndex]);
             bSkip = false;
  
+            // The stop on arrival set the acceleration to its maximum.
+            agent.acceleration = originalacceleration;
             agent.Resume();
         }
     }

@@ -86,6 +86,12 @@ public class PlaceObjectScript : vp_Interactable
 
 	private void Update()
 	{
+		if (UnityEngine.Application.loadedLevelName.Contains("Cave"))
+		{
+			// Start runs once, so a placer enabled again in a cave turns itself off here.
+			this.Start();
+			return;
+		}
 		if (!this.objectBuilt)
 		{
 			// Screen interaction stays off until MakeKinematic runs after a build.
@@ -112,10 +118,12 @@ public class PlaceObjectScript : vp_Interactable
 					try
 					{
 						renderer.material = this.ghostMaterial;
-						for (int j = 0; j < renderer.materials.Length; j++)
+						Material[] materials = renderer.materials;
+						for (int j = 0; j < materials.Length; j++)
 						{
-							renderer.materials[j] = this.ghostMaterial;
+							materials[j] = this.ghostMaterial;
 						}
+						renderer.materials = materials;
 					
 					}
 					catch (UnityException)
@@ -315,9 +323,13 @@ public class PlaceObjectScript : vp_Interactable
 		this.playerEvent.HUDText.Send(error);
 		
 		base.gameObject.SetActive(true);
-		this.ghost.transform.position = hit.point;
-		Vector3 b = new Vector3(0f, this.offset, 0f);
-		this.ghost.transform.position += b;
+		// A miss leaves the ghost where it was.
+		if (hit.collider != null)
+		{
+			this.ghost.transform.position = hit.point;
+			Vector3 b = new Vector3(0f, this.offset, 0f);
+			this.ghost.transform.position += b;
+		}
 		Renderer[] componentsInChildren = this.ghost.GetComponentsInChildren<Renderer>();
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{

@@ -363,6 +363,15 @@ public class PlayerScript : MonoBehaviour {
 				PlayerEvents.HUDText.Send("You are drowning!");
 				PlayerEvents.TakeDamageValue.Send(0.003f);
 			} else {
+				// Out of the water drowning ends, with its effect.
+				if (isDrowning) {
+					isDrowning = false;
+					foreach (Effect a in camera.gameObject.GetComponents<Effect>()) {
+						if (a.name == "Drowning") {
+							a.enabled = false;
+						}
+					}
+				}
 				// Refills 3 per frame whenever the player is not under water.
 				if (this.oxygen < 1000) {
 					this.oxygen++;

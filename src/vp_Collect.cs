@@ -259,13 +259,13 @@ public class vp_Collect : vp_Interactable
 			else
 			{
 
-				loadingScreen.SetActive(true);
 				// The save runs before the scene load, and only Forest1Cave1 has a scene to load
-				// here.
+				// here, so only then does the loading screen show.
 				if(SaveLoad.Save())
 				{
 					if(myself.tag=="Forest1Cave1")
 					{	
+						loadingScreen.SetActive(true);
 						Application.LoadLevel ("Cave1");
 					}
 				}

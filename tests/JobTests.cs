@@ -91,8 +91,9 @@ public class JobTests : PlayTest {
 		Assert.False(Shown("FoodPage"));
 		Assert.Equal("7", TextOf("Logs", "Count"));
 		Assert.Equal("2", TextOf("GoldIngot", "Count"));
-		Run("click Inventory CookItem Bottle");
+		Run("click Inventory CookItem Bottle", "click Inventory CookItem Fish");
 		Assert.Equal(1, Held.cleanWater);
+		Assert.Equal(new[] { 0, 0 }, new[] { Held.fish, Held.cookedFish });
 		Run("click Inventory showDetails Logs");
 		Assert.True(Shown("ItemDetails"));
 		Assert.Equal("Logs", TextOf("ItemDetails", "itemDetailsTitle"));
@@ -203,8 +204,9 @@ public class JobTests : PlayTest {
 		PlaceStation("Campfire", "Campfire");
 		Run("interact Campfire");
 		Assert.True(Shown("Cooking"));
-		Run("click Cooking AddLog", "click Cooking AddItem RawMeat", "click Cooking CookItem Bottle");
+		Run("click Cooking AddLog", "click Cooking AddItem RawMeat", "click Cooking CookItem Bottle", "click Cooking CookItem Fish");
 		Assert.Equal(9, Held.logs);
+		Assert.Equal(new[] { 0, 0 }, new[] { Held.fish, Held.cookedFish });
 		Assert.Equal("1", TextOf("Cooking", "logCount"));
 		Run("wait 40");
 		Assert.Equal("1", TextOf("Cooking", "charcoalCount"));
@@ -287,6 +289,10 @@ public class JobTests : PlayTest {
 	// J14
 	[Fact]
 	public void TitleScreenMovesOnToTheForest () {
+		Host.LoadLevel("TitleScreen");
+		Run("frames 2");
+		Assert.Equal("TitleScreen", Application.loadedLevelName);
+		Run("wait 3", "frames 1");
 		Assert.Equal("Forest", Application.loadedLevelName);
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Terrain"));
 		NoErrors();
@@ -365,10 +371,12 @@ public class JobTests : PlayTest {
 		Rigidbody body = npc.GetComponent<Rigidbody>();
 		AudioSource sound = npc.GetComponent<AudioSource>();
 		Run("set NPC NPCController health 0");
-		Assert.True(npc == null);
+		Assert.False(npc == null);
 		Assert.False(body.isKinematic);
 		Assert.Equal(new Vector3(1, 1, 1), body.force);
 		Assert.True(sound.isPlaying);
+		Run("wait " + sound.clip.length);
+		Assert.True(npc == null);
 	}
 
 	// J21

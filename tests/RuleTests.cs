@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -177,6 +178,8 @@ public class RuleTests : PlayTest {
 		Assert.True(Events.Health.Get() < health);
 		Run("set Player PlayerScript isUnderwater false", "frames 4");
 		Assert.Equal(15f, Stats.oxygen);
+		Assert.Equal("Normal", Status);
+		Assert.False(CameraEffect("Drowning").enabled);
 	}
 
 	// Health crossing below 30 brings the injured effect, the heartbeat and the notice; back above
@@ -315,11 +318,25 @@ public class RuleTests : PlayTest {
 		Assert.Equal(2, Player.GetComponent<vp_FPWeaponHandler>().CurrentWeaponIndex);
 		Assert.False(Shown("PlaceCampfire"));
 		Assert.Equal(1, Held.campfire);
+		Run("key i", "click Inventory openPage Structures", "click Inventory Use Campfire", "frames 2");
+		Assert.False(Shown("PlaceCampfire"));
+		NoErrors();
+	}
+
+	// A cave entrance whose save fails loads nothing and leaves no loading screen up.
+	[Fact]
+	public void CaveEntranceWithAFailedSave () {
+		Global.isFullVersion = true;
+		Host.SetPersistentDataPath(Path.Combine(saveDir, "missing"));
+		Run("interact Forest1Cave1", "frames 2");
+		Assert.Equal("Forest", Application.loadedLevelName);
+		Assert.False(Shown("LoadingScreen"));
 	}
 
 	// Using an item none of which is held does nothing and leaves the inventory open.
 	[Theory]
 	[InlineData("Food", "Apple")]
+	[InlineData("Food", "Carrot")]
 	[InlineData("Weapons", "Torch")]
 	[InlineData("Structures", "Campfire")]
 	public void UsingWhatIsNotHeldDoesNothing (string page, string item) {

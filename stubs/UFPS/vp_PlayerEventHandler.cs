@@ -20,7 +20,7 @@ public class vp_PlayerEventHandler : MonoBehaviour {
 }
 
 public class vp_FPPlayerEventHandler : vp_PlayerEventHandler {
-	// Health counts 0..1; the game sets 100 to mean full, so Set keeps it at most 1.
+	// Health counts 0..1, and Set keeps it at most 1 (full).
 	[NonSerialized] public vp_Value<float> Health;
 	[NonSerialized] public vp_Message<float> TakeDamageValue;
 	[NonSerialized] public vp_Message TakeDamage;

@@ -44,9 +44,10 @@ namespace UnityEngine {
 			set { sharedMaterial = value; }
 		}
 
-		// A new array each time: writing into it changes nothing.
+		// A new array each time: writing into it changes nothing; setting it sets the one material.
 		public Material[] materials {
 			get { return new Material[] { material }; }
+			set { material = value[0]; }
 		}
 	}
 

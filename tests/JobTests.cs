@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job (DESIGN.md section 2), played from the example's start.
+// One test a job, played from the example's start.
 public class JobTests : PlayTest {
 	// Builds the item from the inventory menu and places it on the ground in front of the player.
 	static GameObject PlaceStation (string itemType, string tag) {
@@ -13,7 +13,6 @@ public class JobTests : PlayTest {
 		return GameObject.FindGameObjectsWithTag(tag).Single(go => go.name.EndsWith("(Clone)"));
 	}
 
-	// J1
 	[Fact]
 	public void SurvivalLoopRaisesThirstAndHungerAndTheCapsKill () {
 		Run("frames 10");
@@ -31,7 +30,6 @@ public class JobTests : PlayTest {
 		Assert.True(Events.Dead.Active);
 	}
 
-	// J2
 	[Fact]
 	public void WeatherTurnsEveryMinuteAndMusicPlaysFromAMinute () {
 		AudioSource rain = Named("Rain").GetComponent<AudioSource>();
@@ -65,7 +63,6 @@ public class JobTests : PlayTest {
 		}
 	}
 
-	// J3
 	[Fact]
 	public void DebugKeysOpenTheInventoryFillItAndStartPlacing () {
 		Run("key o");
@@ -79,7 +76,6 @@ public class JobTests : PlayTest {
 		Assert.True(Shown("Inventory"));
 	}
 
-	// J4
 	[Fact]
 	public void InventoryMenuShowsPagesCountsAndDetails () {
 		Held.logs = 7;
@@ -104,7 +100,6 @@ public class JobTests : PlayTest {
 		NoErrors();
 	}
 
-	// J5
 	[Fact]
 	public void UsingItemsFeedsHealsAndEquips () {
 		Held.apples = 1;
@@ -129,7 +124,6 @@ public class JobTests : PlayTest {
 		Assert.False(Player.GetComponent<InventoryScript>().useItem("Apple"));
 	}
 
-	// J6
 	[Fact]
 	public void ItemDetailsEatEquipAndCraft () {
 		Held.apples = 2;
@@ -156,7 +150,6 @@ public class JobTests : PlayTest {
 		NoErrors();
 	}
 
-	// J7
 	[Fact]
 	public void BuildingPlacesOnTheGroundAndSnapsWallsToTheFoundation () {
 		Run("key o");
@@ -173,7 +166,6 @@ public class JobTests : PlayTest {
 		Assert.Equal(19, Held.woodfoundation);
 	}
 
-	// J8
 	[Fact]
 	public void CollectingTakesEveryKindAndTriggersCollectOnTouch () {
 		Run("interact Log", "frames 1");
@@ -195,7 +187,6 @@ public class JobTests : PlayTest {
 		NoErrors();
 	}
 
-	// J9
 	[Fact]
 	public void CampfireBurnsLogsCooksAndGivesBack () {
 		Run("key o");
@@ -218,7 +209,6 @@ public class JobTests : PlayTest {
 		NoErrors();
 	}
 
-	// J10
 	[Fact]
 	public void FurnaceSmeltsOreIntoIngots () {
 		Run("key o");
@@ -232,7 +222,6 @@ public class JobTests : PlayTest {
 		Assert.Equal(12, Held.ironIngot);
 	}
 
-	// J11
 	[Fact]
 	public void GrindstoneGrindsOreIntoIngots () {
 		Held.grindstone = 1;
@@ -243,7 +232,6 @@ public class JobTests : PlayTest {
 		Assert.Equal(0, Held.goldOre);
 	}
 
-	// J12
 	[Fact]
 	public void WorkbenchBuildsIngotsAndCraftsBullets () {
 		Held.workbench = 1;
@@ -260,7 +248,6 @@ public class JobTests : PlayTest {
 		NoErrors();
 	}
 
-	// J13
 	[Fact]
 	public void TentSavesAndTheForestLoadsItBack () {
 		Run("key o");
@@ -286,7 +273,6 @@ public class JobTests : PlayTest {
 		NoErrors();
 	}
 
-	// J14
 	[Fact]
 	public void TitleScreenMovesOnToTheForest () {
 		Host.LoadLevel("TitleScreen");
@@ -298,7 +284,6 @@ public class JobTests : PlayTest {
 		NoErrors();
 	}
 
-	// J15
 	[Fact]
 	public void NotificationsShowAndGoBackWhereTheyWereOpened () {
 		Run("interact Forest1Cave1");
@@ -315,7 +300,6 @@ public class JobTests : PlayTest {
 		Assert.False(Shown("MainMenu"));
 	}
 
-	// J16
 	[Fact]
 	public void PauseOverlayTogglesWithTheTouchCanvas () {
 		Run("key i", "frames 1");
@@ -328,7 +312,6 @@ public class JobTests : PlayTest {
 		Assert.True(Named("MobileSingleStickControl").GetComponent<Canvas>().enabled);
 	}
 
-	// J17
 	[Fact]
 	public void SpawnerRespawnsEnemiesEveryMinute () {
 		GameObject wolf = GameObject.FindGameObjectsWithTag("WolfEnemy").Single();
@@ -340,7 +323,6 @@ public class JobTests : PlayTest {
 		Assert.Single(GameObject.FindGameObjectsWithTag("WolfEnemy"));
 	}
 
-	// J18
 	[Fact]
 	public void EnemiesWalkToWaypointsAndIdleOnArrival () {
 		GameObject wolf = GameObject.FindGameObjectsWithTag("WolfEnemy").Single();
@@ -356,7 +338,6 @@ public class JobTests : PlayTest {
 		Assert.True(Vector3.Distance(wolf.transform.position, start) > 0f);
 	}
 
-	// J19
 	[Fact]
 	public void WayPointGeneratorMakesPointsRoundIt () {
 		WayPointGenerator generator = Object.FindObjectOfType<WayPointGenerator>();
@@ -364,7 +345,6 @@ public class JobTests : PlayTest {
 		Assert.All(generator.waypoints, p => Assert.True(Vector3.Distance(p, generator.transform.position) <= generator.spawnradius));
 	}
 
-	// J20
 	[Fact]
 	public void NpcDiesAtZeroHealth () {
 		GameObject npc = Named("NPC");
@@ -379,7 +359,6 @@ public class JobTests : PlayTest {
 		Assert.True(npc == null);
 	}
 
-	// J21
 	[Fact]
 	public void GroupsParentObjectsAndCleanUpWithThem () {
 		qb_Group group = Object.FindObjectOfType<qb_Group>();

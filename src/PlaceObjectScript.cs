@@ -104,14 +104,14 @@ public class PlaceObjectScript : vp_Interactable
 				{
 					UnityEngine.Object.Destroy(this.ghost);
 				}
-				this.ghost = (UnityEngine.Object.Instantiate<GameObject>(this.objectToBuild) as GameObject);
+				this.ghost = UnityEngine.Object.Instantiate<GameObject>(this.objectToBuild);
 				this.ghost.name = "Ghost";
 				// The ghost is parked far below the world until the first raycast hit moves it.
 				this.ghost.transform.position = new Vector3(0f, -1000f, 0f);
-				Renderer[] componentsInChildren = this.ghost.GetComponentsInChildren<Renderer>();
-				for (int i = 0; i < componentsInChildren.Length; i++)
+				Renderer[] renderers = this.ghost.GetComponentsInChildren<Renderer>();
+				for (int i = 0; i < renderers.Length; i++)
 				{
-					Renderer renderer = componentsInChildren[i];
+					Renderer renderer = renderers[i];
 					
 					// Errors from one renderer are swallowed so the rest still get the ghost
 					// material.
@@ -134,10 +134,10 @@ public class PlaceObjectScript : vp_Interactable
 					
 				
 				// Colliders are disabled so the camera ray cannot hit the ghost itself.
-				Collider[] componentsInChildren2 = this.ghost.GetComponentsInChildren<Collider>();
-				for (int k = 0; k < componentsInChildren2.Length; k++)
+				Collider[] colliders = this.ghost.GetComponentsInChildren<Collider>();
+				for (int k = 0; k < colliders.Length; k++)
 				{
-					Collider collider = componentsInChildren2[k];
+					Collider collider = colliders[k];
 					collider.enabled = false;
 				}
 				this.firebuttonname = "Interact";
@@ -157,15 +157,13 @@ public class PlaceObjectScript : vp_Interactable
 					this.offset = 1f;
 				}
 			}
-			Vector3 normalized = this.camera.transform.TransformDirection(Vector3.forward);
-			Vector3 direction = base.transform.TransformDirection(Vector3.down);
+			Vector3 forward = this.camera.transform.TransformDirection(Vector3.forward);
 			RaycastHit raycastHit;
 			// The reach is 10 units. A miss tints the ghost red and blocks building.
-			if (Physics.Raycast(this.camera.transform.position, normalized, out raycastHit, 10f))
+			if (Physics.Raycast(this.camera.transform.position, forward, out raycastHit, 10f))
 			{
 				this.ghost.transform.position = raycastHit.point;
-				Vector3 b = new Vector3(0f, this.offset, 0f);
-				this.ghost.transform.position += b;
+				this.ghost.transform.position += new Vector3(0f, this.offset, 0f);
 				Debug.DrawLine(this.camera.transform.position, raycastHit.point, Color.red);
 				if (this.snapToTag != string.Empty)
 				{
@@ -283,16 +281,16 @@ public class PlaceObjectScript : vp_Interactable
 	/// </summary>
 	private void hideBuildGhost()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Walls");
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] walls = GameObject.FindGameObjectsWithTag("Walls");
+		for (int i = 0; i < walls.Length; i++)
 		{
-			GameObject gameObject = array[i];
-			foreach (Transform transform in gameObject.transform)
+			GameObject wall = walls[i];
+			foreach (Transform snapPoint in wall.transform)
 			{
-				if (!transform.tag.Contains("Built"))
+				if (!snapPoint.tag.Contains("Built"))
 				{
-					Renderer component = transform.transform.GetComponent<Renderer>();
-					component.enabled = false;
+					Renderer renderer = snapPoint.GetComponent<Renderer>();
+					renderer.enabled = false;
 				}
 			}
 		}
@@ -300,22 +298,22 @@ public class PlaceObjectScript : vp_Interactable
 
 	private void showBuildGhost(RaycastHit hit)
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Walls");
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] walls = GameObject.FindGameObjectsWithTag("Walls");
+		for (int i = 0; i < walls.Length; i++)
 		{
-			GameObject gameObject = array[i];
-			foreach (Transform transform in gameObject.transform)
+			GameObject wall = walls[i];
+			foreach (Transform snapPoint in wall.transform)
 			{
-				if (!transform.tag.Contains("Built"))
+				if (!snapPoint.tag.Contains("Built"))
 				{
-					Renderer component = transform.transform.GetComponent<Renderer>();
-					component.enabled = false;
+					Renderer renderer = snapPoint.GetComponent<Renderer>();
+					renderer.enabled = false;
 				}
 			}
 		}
 		// Only the aimed-at collider's renderer is shown again.
-		Renderer componentInChildren = hit.collider.gameObject.GetComponentInChildren<Renderer>();
-		componentInChildren.enabled = true;
+		Renderer aimedRenderer = hit.collider.gameObject.GetComponentInChildren<Renderer>();
+		aimedRenderer.enabled = true;
 	}
 
 	private void disableBuild(string error, RaycastHit hit)
@@ -327,13 +325,12 @@ public class PlaceObjectScript : vp_Interactable
 		if (hit.collider != null)
 		{
 			this.ghost.transform.position = hit.point;
-			Vector3 b = new Vector3(0f, this.offset, 0f);
-			this.ghost.transform.position += b;
+			this.ghost.transform.position += new Vector3(0f, this.offset, 0f);
 		}
-		Renderer[] componentsInChildren = this.ghost.GetComponentsInChildren<Renderer>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Renderer[] renderers = this.ghost.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < renderers.Length; i++)
 		{
-			Renderer renderer = componentsInChildren[i];
+			Renderer renderer = renderers[i];
 			// Reading renderer.material gives each renderer its own material instance, so the tint
 			// affects only the ghost.
 			renderer.material.SetColor("_TintColor", Color.red);
@@ -342,14 +339,13 @@ public class PlaceObjectScript : vp_Interactable
 
 	private void allowBuild(RaycastHit hit)
 	{
-		Renderer[] componentsInChildren = this.ghost.GetComponentsInChildren<Renderer>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Renderer[] renderers = this.ghost.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < renderers.Length; i++)
 		{
-			Renderer renderer = componentsInChildren[i];
+			Renderer renderer = renderers[i];
 			renderer.material.SetColor("_TintColor", Color.white);
 		}
 		base.gameObject.SetActive(true);
-		float distance = hit.distance;
 		Vector3 position = new Vector3(hit.point.x, hit.point.y + this.offset, hit.point.z);
 		this.playerEvent.HUDText.Send("Press the Interact button to place the object...");
 		base.gameObject.SetActive(true);
@@ -362,10 +358,10 @@ public class PlaceObjectScript : vp_Interactable
 			this.newObject.gameObject.tag = this.builtTag;
 			this.newObject.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
 			this.newObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
-			Rigidbody component = this.newObject.GetComponentInChildren<Rigidbody>();
-			if (component != null)
+			Rigidbody rigidBody = this.newObject.GetComponentInChildren<Rigidbody>();
+			if (rigidBody != null)
 			{
-				component.isKinematic = false;
+				rigidBody.isKinematic = false;
 			}
 			this.ghost.SetActive(false);
 			this.objectBuilt = true;
@@ -381,10 +377,10 @@ public class PlaceObjectScript : vp_Interactable
 	/// </summary>
 	private void MakeKinematic()
 	{
-		Rigidbody component = this.newObject.GetComponentInChildren<Rigidbody>();
-		if (component != null)
+		Rigidbody rigidBody = this.newObject.GetComponentInChildren<Rigidbody>();
+		if (rigidBody != null)
 		{
-			component.isKinematic = true;
+			rigidBody.isKinematic = true;
 		}
 		this.objectBuilt = false;
 		Global.EnableScreenInteract();

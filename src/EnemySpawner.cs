@@ -75,7 +75,6 @@ public class EnemySpawner : MonoBehaviour {
 		}
 		else {
 			tag = name;
-			Rigidbody rb = enemy.GetComponent<Rigidbody>();
 			enemy.isStatic = true;
 		}
 		

@@ -65,16 +65,12 @@ public class FurnessScript : MonoBehaviour {
 	/// </summary>
 	public void grind()
 	{
-
-		bool burned = false;
-
 		if (inventory.ironOre > 1)
 		{
 			soundBank.PlaySoundWithTag ("MetalClank", false);
 			inventory.ironOre--;
 			inventory.ironOre--;
 			inventory.ironIngot++;
-			burned = true;
 			Invoke("grind", burnLength);
 		}
 		else if (inventory.silverOre > 1)
@@ -83,7 +79,6 @@ public class FurnessScript : MonoBehaviour {
 			inventory.silverOre--;
 			inventory.silverOre--;
 			inventory.silverIngot++;
-			burned = true;
 			Invoke("grind", burnLength);
 		}
 		else if (inventory.goldOre > 1)
@@ -92,7 +87,6 @@ public class FurnessScript : MonoBehaviour {
 			inventory.goldOre--;
 			inventory.goldOre--;
 			inventory.goldIngot++;
-			burned = true;
 			Invoke("grind", burnLength);
 		}
 	}

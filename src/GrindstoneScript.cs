@@ -69,16 +69,12 @@ public class GrindstoneScript : MonoBehaviour {
 	/// </summary>
 	public void grind()
 	{
-		
-		bool burned = false;
-
 		if (inventory.ironOre > 1)
 		{
 			soundBank.PlaySoundWithTag ("Grind", false);
 			inventory.ironOre--;
 			inventory.ironOre--;
 			inventory.ironIngot++;
-			burned = true;
 			Invoke("grind", burnLength);
 		}
 		else if (inventory.silverOre > 1)
@@ -87,7 +83,6 @@ public class GrindstoneScript : MonoBehaviour {
 			inventory.silverOre--;
 			inventory.silverOre--;
 			inventory.silverIngot++;
-			burned = true;
 			Invoke("grind", burnLength);
 		}
 		else if (inventory.goldOre > 1)
@@ -96,7 +91,6 @@ public class GrindstoneScript : MonoBehaviour {
 			inventory.goldOre--;
 			inventory.goldOre--;
 			inventory.goldIngot++;
-			burned = true;
 			Invoke("grind", burnLength);
 		}
 	}

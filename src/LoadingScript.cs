@@ -166,7 +166,7 @@ public class LoadingScript : MonoBehaviour
 						if(go.itemType == "Workbench")
 						{
 							GameObject workbenchPrefab = player.GetComponent<PlayerScript>().workbenchPrefab;
-							GameObject workbench = Instantiate(workbenchPrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w)) as GameObject;
+							Instantiate(workbenchPrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w));
 						}
 						
 						if(go.itemType == "Grindstone")
@@ -188,28 +188,28 @@ public class LoadingScript : MonoBehaviour
 						if(go.itemType == "Tent")
 						{
 							GameObject tentPrefab = player.GetComponent<PlayerScript>().tentPrefab;
-							GameObject tent = Instantiate(tentPrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w)) as GameObject;
+							Instantiate(tentPrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w));
 						}
 						if(go.itemType == "WoodFoundation")
 						{
 							GameObject woodfoundationPrefab = player.GetComponent<PlayerScript>().woodfoundationPrefab;
-							GameObject woodfoundation = Instantiate(woodfoundationPrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w)) as GameObject;
+							Instantiate(woodfoundationPrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w));
 						}
 						if(go.itemType == "WoodWall")
 						{
 							GameObject woodwallPrefab = player.GetComponent<PlayerScript>().woodwallPrefab;
-							GameObject woodwall = Instantiate(woodwallPrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w)) as GameObject;
+							Instantiate(woodwallPrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w));
 						}
 						if(go.itemType == "WoodRoof")
 						{
 							GameObject woodroofPrefab = player.GetComponent<PlayerScript>().woodroofPrefab;
-							GameObject woodroof = Instantiate(woodroofPrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w)) as GameObject;
+							Instantiate(woodroofPrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w));
 						}
 						
 						if(go.itemType == "WoodDoorFrame")
 						{
 							GameObject wooddoorframePrefab = player.GetComponent<PlayerScript>().wooddoorframePrefab;
-							GameObject wooddoorframe = Instantiate(wooddoorframePrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w)) as GameObject;
+							Instantiate(wooddoorframePrefab, new Vector3(go.position.x, go.position.y, go.position.z), new Quaternion(go.rotation.x, go.rotation.y, go.rotation.z, go.rotation.w));
 						}
 					}
 				}

@@ -114,8 +114,6 @@ public class NavigationScript : MonoBehaviour {
     }
  
     bool hasArrived() {
-        float remainingDistance = agent.remainingDistance;
- 
         // Counts as arrived within 3 units on a complete path.
         if (agent.pathStatus == NavMeshPathStatus.PathComplete && agent.remainingDistance < 3f) {
             return true;

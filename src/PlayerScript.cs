@@ -168,8 +168,6 @@ public class PlayerScript : MonoBehaviour {
 		if (audio.Length < 1) {
 			return;
 		}
-		int previousplayed = 0;
-		
 		int randomfile = UnityEngine.Random.Range(0,audio.Length);
 		//Don't start a track while another one is still playing
 		foreach (AudioSource a in audio) {
@@ -301,8 +299,6 @@ public class PlayerScript : MonoBehaviour {
 					}
 				}
 			
-				float dif = 100 - currentHealth;
-				
 				camera.ShakeAmplitude.Set(200, 200, 0);
 				camera.ShakeSpeed = 0.1f;
 				

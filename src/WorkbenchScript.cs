@@ -69,16 +69,12 @@ public class WorkbenchScript : MonoBehaviour {
 	/// </summary>
 	public void build()
 	{
-		
-		bool burned = false;
-		
 		if (inventory.ironOre > 1)
 		{
 			soundBank.PlaySoundWithTag ("Build", false);
 			inventory.ironOre--;
 			inventory.ironOre--;
 			inventory.ironIngot++;
-			burned = true;
 			Invoke("build", burnLength);
 		}
 		else if (inventory.silverOre > 1)
@@ -87,7 +83,6 @@ public class WorkbenchScript : MonoBehaviour {
 			inventory.silverOre--;
 			inventory.silverOre--;
 			inventory.silverIngot++;
-			burned = true;
 			Invoke("build", burnLength);
 		}
 		else if (inventory.goldOre > 1)
@@ -96,7 +91,6 @@ public class WorkbenchScript : MonoBehaviour {
 			inventory.goldOre--;
 			inventory.goldOre--;
 			inventory.goldIngot++;
-			burned = true;
 			Invoke("build", burnLength);
 		}
 	}

@@ -222,7 +222,7 @@ public class vp_Collect : vp_Interactable
 			 inventory.inventory.gun++;			
 			 // Grants 50 units with no unit type given. DontRequireReceiver keeps this from
 			 // failing when nothing handles the event.
-			 bool waitingOnAmmo = vp_TargetEventReturn<vp_UnitType, int, bool>.SendUpwards(player, "TryGiveUnits", null, 50, vp_TargetEventOptions.DontRequireReceiver);
+			 vp_TargetEventReturn<vp_UnitType, int, bool>.SendUpwards(player, "TryGiveUnits", null, 50, vp_TargetEventOptions.DontRequireReceiver);
 			playerEvent.HUDText.Send("You found a Handgun!");	
 			inventory.setWeapon(1);
 			soundBank.PlaySoundWithTag("Pickup",false);
@@ -232,7 +232,6 @@ public class vp_Collect : vp_Interactable
 			// The notification appears only when the save succeeds. The tent stays in the world.
 			if(SaveLoad.Save())
 			{
-				CampfireScript fire=(CampfireScript)GetComponent(typeof(CampfireScript));
 				menuScript.notification.GetComponent<NotificationScript>().setNotification("Game Saved!","Your progress has now been saved.","Game");
 				menuScript.showNotification();	
 			}

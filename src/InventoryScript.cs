@@ -309,7 +309,7 @@ public class InventoryScript : MonoBehaviour
 			this.inventory.bandages--;
 			
 			// Get the health of the player
-			float hp = this.PlayerEvents.GetComponent<vp_FPPlayerEventHandler>().Health.Get();
+			float hp = this.PlayerEvents.Health.Get();
 			this.PlayerEvents.Health.Set(((hp * 100) + 50) > 100 ? 1 : hp + 0.5f);
 			return true;
 		}

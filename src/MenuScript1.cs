@@ -1,13 +1,6 @@
 using UnityEngine;
 
 public class MenuScript1 : MonoBehaviour {
-	/// <summary>
-	/// Unity creates MonoBehaviours itself, so this constructor must not touch the scene.
-	/// </summary>
-	public MenuScript1() {
-	}
-
-
     public void openMenu() {
 
     }

@@ -115,9 +115,6 @@ public class PlayerScript : MonoBehaviour {
 		}
 	}
 	
-	public PlayerScript() {
-	}
-	
 	void Awake()
 	{
 		//Find the player details...
@@ -126,7 +123,7 @@ public class PlayerScript : MonoBehaviour {
 		camera = Player.GetComponentInChildren<vp_FPCamera>();
 		
 		// Awake runs before OnEnable, so PlayerEvents is set in time for the registration there.
-		PlayerEvents = ((Component)Player.transform).GetComponent<vp_FPPlayerEventHandler>();
+		PlayerEvents = Player.transform.GetComponent<vp_FPPlayerEventHandler>();
 		
 		loading.SetActive (true);
 		// First attempt after 60 s, then every 30 s. An attempt is dropped while any track is

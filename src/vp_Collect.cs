@@ -41,7 +41,7 @@ public class vp_Collect : vp_Interactable
 		if(AudioSource == null)
 		{
 			// Reuses an existing AudioSource or adds one, so PlaySound always has a source.
-			AudioSource = (GetComponent<AudioSource>()==null) ? gameObject.AddComponent<AudioSource>() : GetComponent<AudioSource>() as AudioSource;
+			AudioSource = (GetComponent<AudioSource>()==null) ? gameObject.AddComponent<AudioSource>() : GetComponent<AudioSource>();
 		}
 
 
@@ -61,7 +61,7 @@ public class vp_Collect : vp_Interactable
 			{
 				state=2;
 				Animator animator=GetComponent<Animator>();
-				animator.SetFloat("Open",float.Parse("1"));
+				animator.SetFloat("Open",1f);
 				soundBank.PlaySoundWithTag("OpenChest",false);
 				// GetComponentInParent also searches this object, so the prompt may change here
 				// rather than on a parent.

@@ -285,8 +285,8 @@ public class InventoryMenuScript : MonoBehaviour
 		// A log only extends the life of the campfire in the campfire field, by 30.
 		if(itemType == "Log" && this.inventory.inventory.logs > 0)
 		{
-			CampfireScript fs = this.campfire.GetComponent(typeof(CampfireScript)) as CampfireScript;
-			fs.life += 30;
+			CampfireScript campfireScript = this.campfire.GetComponent(typeof(CampfireScript)) as CampfireScript;
+			campfireScript.life += 30;
 		}
 
 		if(itemType == "Fish" && this.inventory.inventory.fish > 0)

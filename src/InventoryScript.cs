@@ -564,10 +564,10 @@ public class InventoryScript : MonoBehaviour
 		{
 			// Types without their own field, such as the wooden pieces, need a child of the player
 			// named exactly as itemType with a PlaceObjectScript.
-			GameObject crafting = Global.getChildGameObject(this.playerScript.gameObject, itemType);
-			PlaceObjectScript preview = crafting.GetComponent<PlaceObjectScript>();
+			GameObject buildable = Global.getChildGameObject(this.playerScript.gameObject, itemType);
+			PlaceObjectScript preview = buildable.GetComponent<PlaceObjectScript>();
 			preview.itemType = itemType;
-			crafting.SetActive(true);
+			buildable.SetActive(true);
 		}
 
 		// Always returns true, including for the fallback branch.

@@ -33,11 +33,11 @@ public class MenuScript : MonoBehaviour {
 		
 		// Looked up by name every frame. The touch-control canvas is hidden while this menu or the
 		// crafting GUI is open, so it never draws over them.
-		Canvas music = GameObject.Find ("MobileSingleStickControl").GetComponent(typeof(Canvas)) as Canvas;
+		Canvas touchControls = GameObject.Find ("MobileSingleStickControl").GetComponent(typeof(Canvas)) as Canvas;
 		if (showGUI || crafting.showCraftingGUI) {
-			music.enabled = false;
+			touchControls.enabled = false;
 		} else {
-			music.enabled = true;
+			touchControls.enabled = true;
 		}
 	}
 	
